@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members of its own; everything is inherited from AssetBaseM.
+/// </summary>
+public class AssetWheel : AssetBaseM {
+
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MnLighting : MonoBehaviour
+{
+	public GameObject directionalLight;
+	
+	
+	//***********************************************  
+	void Awake () {
+		SetupLighting ();
+	}
+	//***********************************************  
+	void SetupLighting () {
+		directionalLight.transform.eulerAngles = new Vector3(UnityEngine.Random.Range(15,90),-30,0);
+	}
+	//***********************************************
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MnSettings : Singleton<MnSettings> {
+    public GameObject settingsWindow;
+}

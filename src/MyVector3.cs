@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public static class MyVector3 {
+	
+	/// <summary>
+	/// Per-axis angle lerp that crosses 360 the short way, unlike Vector3.Lerp.
+	/// </summary>
+	public static Vector3 LerpAngle(Vector3 from,Vector3 to, float t){
+		from.x = Mathf.LerpAngle(from.x,to.x,t);
+		from.y = Mathf.LerpAngle(from.y,to.y,t);
+		from.z = Mathf.LerpAngle(from.z,to.z,t);
+		return from;
+	}
+	
+	/// <summary>
+	/// vel is per-axis state that must persist between calls for the damping to work.
+	/// </summary>
+	public static Vector3 SmoothDampAngle(Vector3 current,Vector3 target, ref Vector3 vel, float t){
+		current.x = Mathf.SmoothDampAngle(current.x,target.x,ref vel.x,t);
+		current.y = Mathf.SmoothDampAngle(current.y,target.y,ref vel.y,t);
+		current.z = Mathf.SmoothDampAngle(current.z,target.z,ref vel.z,t);
+		return current;
+	}
+}
