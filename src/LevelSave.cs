@@ -12,6 +12,9 @@ public class LevelSave : ISerializable
 	public bool[] unlocked;
 	public int[] score;
 		
+	public LevelSave ()
+	{}
+	
 	public LevelSave (SerializationInfo info, StreamingContext context) 
 	{
 		GetValue.MyGetBool(info, ref demoPlayed, "demoPlayed");

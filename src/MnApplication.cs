@@ -12,6 +12,7 @@ public class MnApplication : Singleton<MnApplication> {
 	
 	void Init(){
 		SetTargetFPS(targetFPS);
+		SetScreen();
 	}
 	
 	void SetScreen(){

@@ -6,6 +6,7 @@ public class MnGameService : Singleton<MnGameService>
 	{
 		UM_GameServiceManager.OnPlayerConnected += OnPlayerConnected;
 		UM_GameServiceManager.OnPlayerDisconnected += OnPlayerDisconnected;
+		Invoke("LateLogin", 1f);
 	}
 	
 	void LateLogin()

@@ -98,7 +98,7 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 	}
 	//*************************************************
 	public void BuyButtonClick(){
-		if(Singleton<MnPlayer>.ins.AddMoney(lastPrice, false)){
+		if(Singleton<MnPlayer>.ins.AddMoney(-lastPrice, false)){
 			if(lastMenu == "car"){
 				Singleton<MnAssets>.ins.currentCarSave.owned = true;
 			}else if(lastMenu == "color"){
@@ -225,7 +225,7 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 	}
 	//*************************************************
 	public void FuelButton(){
-		if(Singleton<MnPlayer>.ins.AddMoney(200, false)){
+		if(Singleton<MnPlayer>.ins.AddMoney(-200, false)){
 			Singleton<MnAssets>.ins.currentCarSave.fuel = 1;
 			Singleton<MnAssets>.ins.currentCarSave.Save();
 			UpdateAll();
@@ -233,7 +233,7 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 	}
 	//*************************************************
 	public void RepairButton(){
-		if(Singleton<MnPlayer>.ins.AddMoney(1000, false)){
+		if(Singleton<MnPlayer>.ins.AddMoney(-1000, false)){
 			Singleton<MnAssets>.ins.currentCarSave.damage = 1;
 			Singleton<MnAssets>.ins.currentCarSave.Save();
 			UpdateAll();

@@ -144,8 +144,10 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 	}
 	//*********************************************
 	bool TryShowAd () {
-
-	    return false;
+		if(!adShown){
+			adShown = Singleton<MnUltimate>.ins.ShowAd();
+		}
+	    return adShown;
 	}
 	//*********************************************
 }

@@ -15,11 +15,21 @@ public class MnUltimate : Singleton<MnUltimate>
 	
 	public void LoadAd()
 	{
+		UM_AdManager.LoadInterstitialAd();
 	}
 	
+	// Time and audio stay paused until HandleOnInterstitialClosed.
 	public bool ShowAd()
 	{
-		return false;
+		if(!adReady)
+		{
+			return false;
+		}
+		
+		Time.timeScale = 0f;
+		AudioListener.pause = true;
+		UM_AdManager.ShowInterstitialAd();
+		return true;
 	}
 
 	void HandleOnInterstitialClosed()

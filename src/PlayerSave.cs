@@ -27,6 +27,9 @@ public class PlayerSave : ISerializable
 	
 	public byte lastCar;
 	
+	public PlayerSave ()
+	{}
+	
 	public PlayerSave (SerializationInfo info, StreamingContext context) 
 	{
 		GetValue.MyGetString(info, ref pName, "pName");

@@ -9,6 +9,9 @@ public class Profile : ISerializable
 	public Sprite pPicS;
 	byte[] pPicB;
 	
+	public Profile ()
+	{}
+	
 	public Profile (SerializationInfo info, StreamingContext context) 
 	{
 		GetValue.MyGetBool(info, ref fbLog, "fbLog");

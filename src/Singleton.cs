@@ -3,7 +3,7 @@ using UnityEngine;
 public class  Singleton<T> : MonoBehaviour where T: Component{
     //Use this singleton extension with: public class AClass : Singleton<AClass>
     //Don't add the Awake() in the main script.
-    //To have superclass awake it you'll need to put this in it: public virtual void Awake() {}
+    //To have superclass awake it you'll need to put this in it: protected virtual void Awake() {}
     //Warning: in any subclass awake you much not forget: (so the parent one gets called)
     //         (base).Awake();
 
@@ -11,7 +11,7 @@ public class  Singleton<T> : MonoBehaviour where T: Component{
 	
 	public bool dontDestroy;
 
-    public virtual void Awake() {
+    protected virtual void Awake() {
         // The first instance claims the slot; later duplicates destroy their whole GameObject.
         if (!ins) {
             ins = this as T;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AssetAudio : AssetMainM {
+	public AudioClip clip;
+	public float pitch = 1;
+}

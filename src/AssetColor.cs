@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class AssetColor : AssetBaseM {
+	public Color color = Color.white;
+}

@@ -1,0 +1,5 @@
+public enum QualityCondition
+{
+	Equal,
+	Less
+}
