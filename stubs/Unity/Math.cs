@@ -40,7 +40,7 @@ namespace UnityEngine
 	}
 
 	//****
-	public struct Vector2
+	[Serializable] public struct Vector2
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -65,7 +65,7 @@ namespace UnityEngine
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
 
-	public struct Vector3
+	[Serializable] public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -97,7 +97,7 @@ namespace UnityEngine
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
-	public struct Vector4
+	[Serializable] public struct Vector4
 	{
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -105,7 +105,7 @@ namespace UnityEngine
 	}
 
 	//****
-	public struct Quaternion
+	[Serializable] public struct Quaternion
 	{
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -138,7 +138,7 @@ namespace UnityEngine
 	}
 
 	//****
-	public struct Color
+	[Serializable] public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -159,7 +159,7 @@ namespace UnityEngine
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
-	public struct Color32
+	[Serializable] public struct Color32
 	{
 		public byte r, g, b, a;
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -168,7 +168,7 @@ namespace UnityEngine
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 	}
 
-	public struct Rect
+	[Serializable] public struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
