@@ -76,7 +76,7 @@ public class MnPlayer : Singleton<MnPlayer>
 			MnPopup.ins.headerLabel.text = Localization.Get("infoNotEnoughCash0");
 			MnPopup.ins.infoLabel.text = Localization.Get("infoNotEnoughCash1");
 			MnPopup.ins.acceptLabel.text = Localization.Get("store");
-			MnPopup.ins.headerColor = Color.red;
+			MnPopup.ins.headerLabel.color = Color.red;
 
 			isEnough = false;
 		}
