@@ -44,9 +44,10 @@ public class MnApplication : Singleton<MnApplication> {
 		}
 		else{
 			Time.timeScale=1;
-			// -100 tells MnMixer to clear the parameter back to the mixer's own value instead of
-			// setting it.
-			MnMixer.SetMixer("effects",-100);
+			// The scene's audio applies the player's settings again; without one, -100 clears the
+			// parameter back to the mixer's own value.
+			if(MnSceneAudio.ins) MnSceneAudio.ins.SetNow();
+			else MnMixer.SetMixer("effects",-100);
 		}
 	}
 	

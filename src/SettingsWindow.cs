@@ -65,6 +65,7 @@ public class SettingsWindow : MonoBehaviour {
 	void OnQualityChange () {
 		Debug.Log("QualitySet");
 		Singleton<MnQuality>.ins.onQualityChange -= OnQualityChange;
+		Singleton<MnQuality>.ins.onQualityCancel -= OnQualityCancel;
 		PlayerPrefs.SetInt("qualitySet", 1);
 		Singleton<MnPlayer>.ins.playerSave.quality = quality.value;
 		Save ();
@@ -73,6 +74,7 @@ public class SettingsWindow : MonoBehaviour {
 	
 	//**********************************************
 	void OnQualityCancel () {
+		Singleton<MnQuality>.ins.onQualityChange -= OnQualityChange;
 		Singleton<MnQuality>.ins.onQualityCancel -= OnQualityCancel;
 		quality.value = Singleton<MnPlayer>.ins.playerSave.quality;
 	}

@@ -116,7 +116,11 @@ public class MissionTests
 		Assert.Equal((0.0001f, -80f), (Time.timeScale, G.Mixer("effects")));
 		G.Run("click Resume");
 		Assert.False(MnApplication.isGamePaused || G.On("Pause"));
-		Assert.Equal((1f, null), (Time.timeScale, G.Mixer("effects")));
+		Assert.Equal((1f, 0f), (Time.timeScale, G.Mixer("effects")));
+		// Switched-off effects stay off after a resume.
+		G.P.playerSave.effects = false;
+		G.Run("click PauseButton", "click Resume");
+		Assert.Equal(-80f, G.Mixer("effects"));
 	}
 
 	[Fact]

@@ -88,8 +88,13 @@ public class RuleTests
 		Assert.Equal("A higher quality may slow this device. Go on?", G.Text("Info"));
 		G.Run("click Decline");
 		Assert.Equal(("low", 0, "low"), (G.C<UIPopupList>("Quality").value, QualitySettings.GetQualityLevel(), G.P.playerSave.quality));
-		G.Run("set Quality.UIPopupList.value medium", "click Accept");
+		var log = G.Run("set Quality.UIPopupList.value medium", "click Accept");
 		Assert.Equal((1, "medium", 1), (QualitySettings.GetQualityLevel(), new PlayerSave().Load().quality, PlayerPrefs.GetInt("qualitySet")));
+		// The declined rise leaves no handler behind: one QualitySet, and a reset's new player finds none.
+		log += G.Run("click ResetGame", "click Accept", "frames 6");
+		Assert.Equal(1, log.Split("QualitySet").Length - 1);
+		Assert.DoesNotContain("Exception", log);
+		Assert.Equal(0, PlayerPrefs.GetInt("qualitySet"));
 	}
 
 	[Fact]
