@@ -12,12 +12,19 @@ static partial class Scenes
 	static DBM0 dbCars, dbColors, dbLights, dbExhaust;
 	static DBM1 dbParts;
 	static AssetBody policeCar;
+	static UIAtlas atlas;
 
 	static void MakeAssets() {
 		blank = new Texture2D(2, 2);
 		blank.name = "blank";
 		blankSprite = Sprite.Create(blank, new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
 		blankSprite.name = "blank";
+		// The UI atlas: a blank bar sprite with borders, for the sliced fills.
+		atlas = Engine.Asset(() => {
+			var g = Go("Atlas");
+			Add<UIAtlas>(g, a => { a.texture = new Texture2D(100, 100); a.spriteList.Add(new UISpriteData { name = "Bar", width = 100, height = 100, borderLeft = 10, borderRight = 10, borderTop = 10, borderBottom = 10 }); });
+			return g;
+		}).GetComponent<UIAtlas>();
 
 		dbCars = Db(Car("Sedan", 0, 0, 0, 0.2f, 0.3f, 0.4f), Car("Sport", 1, 3000, 1, 0.6f, 0.6f, 0.5f), Car("Super", 2, 8000, 2, 0.9f, 0.8f, 0.7f));
 		policeCar = Car("Police", 0, 0, 0, 0.7f, 0.6f, 0.6f);
@@ -105,8 +112,8 @@ static partial class Scenes
 			});
 			var sensor = Go("ParkSensor", g);
 			var park = Add<ParkSensor>(sensor, s => {
-				s.front = Go("SensorFront", sensor, new Vector3(0, 0.5f, 2.1f)).transform;
-				s.back = Go("SensorBack", sensor, new Vector3(0, 0.5f, -2.1f), 180).transform;
+				s.front = Go("SensorFront", sensor, new Vector3(0, 0.5f, 2)).transform;
+				s.back = Go("SensorBack", sensor, new Vector3(0, 0.5f, -2), 180).transform;
 				s.mask = 1;
 			});
 			Add<EffectsBody>(g, e => {

@@ -10,10 +10,10 @@ static partial class Scenes
 	static void Mission() {
 		var scene = Single<MnScene>();
 		var level1 = Level(scene.gameObject, "Level1", 500, QuestType.normal, new Vector3(0, 0, 40), new Vector3(0, 0, 80));
-		Trigger("StopObj", level1, new Vector3(0, 0, 20), 180);
+		RedLight(level1, 20);
 		Trigger("WayObj", level1, new Vector3(-6, 0, 60), 180);
 		var level2 = Level(scene.gameObject, "Level2", 800, QuestType.police, new Vector3(0, 0, 50), new Vector3(0, 0, 100), new Vector3(0, 0, 150));
-		Trigger("StopObj", level2, new Vector3(0, 0, 25), 180);
+		RedLight(level2, 25);
 		scene.levels = new[] { Level(scene.gameObject, "Level0", 100, QuestType.normal, new Vector3(0, 0, 30)), level1, level2 };
 		scene.freeMode = Level(scene.gameObject, "FreeMode", 0, QuestType.normal, new Vector3(0, 0, 100), new Vector3(0, 0, 200));
 
@@ -123,8 +123,6 @@ static partial class Scenes
 		var enabler = Add<RandomEnabler>(lamps, r => r.objs = new[] { Go("Lamp1", lamps), Go("Lamp2", lamps), Go("Lamp3", lamps) });
 		Add<QualityEvent>(lamps, q => { q.qualityLevel = 3; q.condition = QualityCondition.Less; q.onCall.AddListener(enabler.RandomEnable); });
 		Add<RandomToggle>(Go("Blinker", city), r => r.min = 0.5f);
-		var light = Go("TrafficLight", city, new Vector3(3, 3, 20), 180);
-		Add<ToggleCoroutine>(Go("RedLamp", light), t => { t.toggleTime = 2; t.startState = true; });
 		var neonStop = Mat("NeonStop", Color.white);
 		neonStop.SetColor("_TintColor", Color.red);
 		Add<NeonMaterials>(Go("Neon", city), n => { n.neonArrow = Mat("NeonArrow", Color.white); n.neonArrowSpeed = new Vector2(0.5f, 0); n.neonStop = neonStop; });
@@ -151,6 +149,13 @@ static partial class Scenes
 		level.spawnPoint = Go("SpawnPoint", g).transform;
 		Add<MnGPS>(g, gps => gps.points = points.Select((p, i) => Trigger("GpsPoint" + (i + 1), g, p, 0, "gpsPoint").transform).ToArray());
 		return g;
+	}
+
+	// A blinking red lamp over the stop line: the line's trigger is under the lamp, so it counts only while red.
+	static void RedLight(GameObject level, float z) {
+		var lamp = Go("RedLamp", Go("TrafficLight", level, new Vector3(3, 3, z), 180));
+		Add<ToggleCoroutine>(lamp, t => { t.toggleTime = 2; t.startState = true; });
+		Trigger("StopObj", lamp, new Vector3(0, 0, z), 180);
 	}
 
 	// One side's steering and pedals, each shown by the control type.

@@ -68,7 +68,7 @@ static partial class Scenes
 
 		var popup = Keep<MnPopup>();
 		var window = popup.popUpMenu = Go("Popup", popup.gameObject, false);
-		popup.tweenScale = Add<TweenScale>(window, t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.2f; });
+		popup.tweenScale = Add<TweenScale>(window, t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.2f; t.enabled = false; });
 		popup.bgSprite = Picture("PopupBg", window);
 		popup.bgColor = popup.headerColor = Color.white;
 		popup.headerLabel = Label("Header", window);
@@ -90,7 +90,7 @@ static partial class Scenes
 		var loader = Keep<MnLoader>();
 		var screen = loader.loadingScreens = Go("LoadingScreen", loader.gameObject, false);
 		loader.label = Label("Progress", screen);
-		loader.sprite = Add<UISpritePlus>(Go("ProgressBar", screen), s => s.type = UIBasicSprite.Type.Filled);
+		loader.sprite = Add<UISpritePlus>(Go("ProgressBar", screen), s => { s.type = UIBasicSprite.Type.Filled; s.atlas = atlas; s.spriteName = "Bar"; });
 		Add<FillMeter>(screen, f => { f.fill = loader.sprite; f.label = loader.label; });
 
 		// The billing answers fail; the store shows it.
@@ -105,7 +105,7 @@ static partial class Scenes
 		ui.nameLabel = Label("PlayerName", bar);
 		ui.profileSprite = Picture("ProfilePicture", bar);
 		Add<UIWidget>(bar);
-		ui.panelAlpha = Add<TweenAlpha>(bar, t => { t.from = 1; t.to = 0.3f; t.duration = 0.3f; });
+		ui.panelAlpha = Add<TweenAlpha>(bar, t => { t.from = 1; t.to = 0.3f; t.duration = 0.3f; t.enabled = false; });
 		ui.mapButton = Button("MapButton", bar, help, "MapButton");
 		Button("SettingsButton", bar, help, "SettingsButton");
 		Button("StoreButton", bar, help, "Store");
@@ -126,9 +126,9 @@ static partial class Scenes
 		var settings = Keep<MnSettings>();
 		var win = settings.settingsWindow = Go("SettingsWindow", settings.gameObject, false);
 		var sw = Add<SettingsWindow>(win);
-		sw.music = Toggle("Music", win, sw, "Music", true);
-		sw.effects = Toggle("Effects", win, sw, "Effects", true);
-		sw.facebook = Toggle("FacebookLogin", win, sw, "Facebook", false);
+		sw.music = Toggle("Music", win, sw, "Music");
+		sw.effects = Toggle("Effects", win, sw, "Effects");
+		sw.facebook = Toggle("FacebookLogin", win, sw, "Facebook");
 		sw.cam = Popup("Cam", win, sw, "Cam", "inner", "outer");
 		sw.control = Popup("Control", win, sw, "Control", "gyro", "steeringWheel", "button", "hardware");
 		sw.layout = Popup("Layout", win, sw, "Layout", "left", "right");
@@ -167,12 +167,12 @@ static partial class Scenes
 		return Add<ToggleObjects>(parent, t => { t.true_ = new[] { note }; t.status = false; });
 	}
 
-	// A settings switch: a tap flips its marks (when it flips) and runs the window's handler.
-	static ToggleObjects Toggle(string name, GameObject parent, SettingsWindow window, string method, bool flips) {
+	// A settings switch: a tap flips its marks and runs the window's handler.
+	static ToggleObjects Toggle(string name, GameObject parent, SettingsWindow window, string method) {
 		var g = Go(name, parent);
 		var toggle = Add<ToggleObjects>(g, t => { t.true_ = new[] { Go(name + "On", g) }; t.false_ = new[] { Go(name + "Off", g, false) }; });
 		var trigger = Add<UIEventTrigger>(g);
-		if (flips) trigger.onClick.Add(Del(toggle, "Toggle"));
+		trigger.onClick.Add(Del(toggle, "Toggle"));
 		trigger.onClick.Add(Del(window, method));
 		return toggle;
 	}
@@ -219,14 +219,14 @@ static partial class Scenes
 		var cam = Go("GarageCamera", pivot, tag: "MainCamera");
 		cam.transform.localPosition = new Vector3(0, 1.5f, -7);
 		Add<Camera>(cam);
-		Add<RotateCam>(cam, r => r.max = new Vector2(30, 360));
+		Add<RotateCam>(cam, r => { r.min = new Vector2(0, -360); r.max = new Vector2(30, 360); });
 
 		var g = Go("GarageUI");
 		var ui = Add<MnGarageUI>(g);
 		ui.spawnPoint = Go("SpawnPoint").transform;
 		ui.cam = turntable;
 		Add<UIWidget>(g);
-		ui.panelAlpha = Add<TweenAlpha>(g, t => { t.from = 1; t.to = 0.3f; t.duration = 0.3f; });
+		ui.panelAlpha = Add<TweenAlpha>(g, t => { t.from = 1; t.to = 0.3f; t.duration = 0.3f; t.enabled = false; });
 		var menu = ui.garageMenu = Go("GarageMenu", g);
 		Button("ColorShop", menu, ui, "ColorShop");
 		Button("WheelShop", menu, ui, "WheelShop");
@@ -252,7 +252,14 @@ static partial class Scenes
 		});
 		var status = Go("Status", g);
 		ui.statusPanel = Add<StatusPanel>(status, s => { s.sprites = new[] { Bar("DamageBar", status), Bar("FuelBar", status) }; s.colors = new[] { Color.red, Color.green }; });
-		Add<PanelsAlpha>(Go("DragArea", g));
+		// A press fades the panels and holds the turntable, a drag turns it (horizontal the yaw, vertical the pitch).
+		var drag = Add<UIEventTrigger>(Go("DragArea", g));
+		var panels = Add<PanelsAlpha>(drag.gameObject);
+		drag.onPress.Add(Del(panels, "PlayForward"));
+		drag.onPress.Add(Del(turntable, "Selected", true));
+		drag.onDrag.Add(new EventDelegate(() => turntable.Rotate(new Vector3(-UICamera.currentTouch.delta.y, UICamera.currentTouch.delta.x, 0))));
+		drag.onRelease.Add(Del(panels, "PlayReverse"));
+		drag.onRelease.Add(Del(turntable, "Selected", false));
 	}
 
 	// A garage list: a button per catalogue entry (named after it) with its price label and owned mark.

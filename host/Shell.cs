@@ -175,14 +175,14 @@ public static class Shell
 		Vector2 from = touch.pos, to = centre + new Vector2(F(a[2]), F(a[3]));
 		for (int i = 1; i <= 10; i++) {
 			var pos = Vector2.Lerp(from, to, i / 10f);
-			var delta = pos - touch.pos;
+			touch.delta = pos - touch.pos;
 			touch.pos = pos;
-			go.SendMessage("OnDrag", delta);
+			go.SendMessage("OnDrag", touch.delta);
 		}
 		return "";
 	}
 
-	//**** the screen: active objects, indented, with labels' texts, sprites' fill and colour, popups' values
+	//**** the screen: active objects, indented, with labels' texts, sprites' fill, quads and colour, popups' values
 
 	static string Show(GameObject only) {
 		var sb = new StringBuilder("[" + Application.loadedLevelName + "]\n");
@@ -199,6 +199,17 @@ public static class Shell
 		var sprite = t.GetComponent<UIBasicSprite>();
 		if (sprite && (sprite.type == UIBasicSprite.Type.Filled || sprite.fillAmount < 1f)) {
 			sb.Append(" fill ").Append(sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+		}
+		// What the panel would draw of an atlas sprite: its quads and their x range.
+		var ui = t.GetComponent<UISprite>();
+		if (ui && ui.atlas) {
+			var verts = new BetterList<Vector3>();
+			ui.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
+			if (verts.size > 0) {
+				var xs = verts.buffer.Take(verts.size).Select(v => v.x).ToList();
+				var x = string.Join("..", new[] { xs.Min(), xs.Max() }.Select(v => v.ToString("0.#", CultureInfo.InvariantCulture)));
+				sb.Append(" quads ").Append(verts.size / 4).Append(" x ").Append(x);
+			}
 		}
 		if (sprite && sprite.color != Color.white) {
 			Color c = sprite.color;

@@ -181,8 +181,16 @@ public class MissionTests
 		G.Run("move Sedan 0 0 251", "frames 5");
 		Assert.True(G.C<CameraCollision>("Camera").curDistance < 1 && G.Go("Camera").transform.localPosition.z > 0);
 		Assert.True(flare.brightness < bright);
-		G.Run("click PauseButton", "click PauseGarage", "frames 6", "call GarageCamera.RotateCam Rotate 10,100,0");
-		Assert.True(G.Near(new Vector3(0, 10, 0), G.Go("GarageCamera").transform.localEulerAngles));
+		G.Run("click PauseButton", "click PauseGarage", "frames 6", "call GarageCamera.RotateCam Rotate -10,100,0");
+		Assert.True(G.Near(new Vector3(0, 350, 0), G.Go("GarageCamera").transform.localEulerAngles));
+		// The drag area holds and turns the turntable, fading the panels until released.
+		var pivot = G.Go("CamPivot").transform;
+		float yaw = pivot.localEulerAngles.y;
+		G.Run("drag DragArea 100 0", "frames 20");
+		Assert.True(pivot.localEulerAngles.x > 5 && Mathf.DeltaAngle(yaw, pivot.localEulerAngles.y) > 5);
+		Assert.Equal((0.3f, 0.3f), (G.C<UIWidget>("GarageUI").alpha, G.C<UIWidget>("TopBar").alpha));
+		G.Run("drag DragArea", "frames 20");
+		Assert.Equal(1f, G.C<UIWidget>("GarageUI").alpha);
 	}
 
 	[Fact]
@@ -288,10 +296,10 @@ public class MissionTests
 		Assert.True(G.On("RedLamp"));
 		G.Run("move Sedan 0 0 120", "frames 2");
 		Assert.True(G.On("TunnelLights"));
-		G.Run("move Sedan 0 0 247", "frames 2");
+		G.Run("move Sedan 0 0 247.5", "frames 2");
 		Assert.False(G.On("TunnelLights"));
 		var sensor = G.C<SensorUI>("ParkSensors").sensors[0];
-		Assert.True(sensor.color.r > 0.8f && sensor.color.g < 0.2f);
+		Assert.Equal(Color.red, sensor.color);
 		Assert.True(G.On("UICamera"));
 	}
 

@@ -37,11 +37,19 @@ public class LanguageSelection : MonoBehaviour {
 public class UIEventTrigger : MonoBehaviour {
 	public static UIEventTrigger current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public List<EventDelegate> onPress = new List<EventDelegate>();
+	public List<EventDelegate> onRelease = new List<EventDelegate>();
+	// The drag's delta is UICamera.currentTouch.delta.
+	public List<EventDelegate> onDrag = new List<EventDelegate>();
 
-	void OnClick () {
+	void OnClick () { Execute(onClick); }
+	void OnPress (bool pressed) { Execute(pressed ? onPress : onRelease); }
+	void OnDrag (Vector2 delta) { Execute(onDrag); }
+
+	void Execute (List<EventDelegate> list) {
 		UIEventTrigger old = current;
 		current = this;
-		try { EventDelegate.Execute(onClick); }
+		try { EventDelegate.Execute(list); }
 		finally { current = old; }
 	}
 }
@@ -58,7 +66,7 @@ public class UIScrollView : MonoBehaviour {
 
 //****
 public static class UICamera {
-	public class MouseOrTouch { public Vector2 pos; }
+	public class MouseOrTouch { public Vector2 pos, delta; }
 	public static Camera currentCamera;
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 }

@@ -8,6 +8,7 @@ public static class OneSignal {
 	public static NotificationReceived notificationReceived;
 
 	public static void Init (string appId, string googleProjectNumber, NotificationReceived handler) {
+		Debug.Log("OneSignal set up: " + appId);
 		OneSignal.appId = appId;
 		notificationReceived = handler;
 	}
@@ -18,7 +19,10 @@ public static class GoogleAnalytics {
 	// Screen names sent, in order.
 	public static List<string> screenHits = new List<string>();
 	public static class Client {
-		public static void SendScreenHit (string screenName) { screenHits.Add(screenName); }
+		public static void SendScreenHit (string screenName) {
+			Debug.Log("Screen hit: " + screenName);
+			screenHits.Add(screenName);
+		}
 	}
 }
 

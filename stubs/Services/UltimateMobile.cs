@@ -23,11 +23,15 @@ public class UM_GameServiceManager {
 		ConnectionSate = UM_ConnectionState.DISCONNECTED;
 		if (OnPlayerDisconnected != null) OnPlayerDisconnected();
 	}
-	public void SubmitScore (string leaderBoardId, long score) { scores[leaderBoardId] = score; }
+	public void SubmitScore (string leaderBoardId, long score) {
+		Debug.Log("Score sent: " + leaderBoardId + " " + score);
+		scores[leaderBoardId] = score;
+	}
 }
 
 //****
-// Interstitials load and close at once (the ad is "shown" inside ShowInterstitialAd).
+// An interstitial loads on the next frame, as a network answers later, and closes at once (it is "shown" inside
+// ShowInterstitialAd).
 public static class UM_AdManager {
 	public static Action OnInterstitialLoaded;
 	public static Action OnInterstitialLoadFail;
@@ -35,7 +39,7 @@ public static class UM_AdManager {
 	public static bool IsInited;
 
 	public static void Init () { IsInited = true; }
-	public static void LoadInterstitialAd () { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); }
+	public static void LoadInterstitialAd () { Engine.answers += () => { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); }; }
 	public static void ShowInterstitialAd () {
 		Debug.Log("Interstitial shown");
 		if (OnInterstitialClosed != null) OnInterstitialClosed();

@@ -24,8 +24,8 @@ namespace UnityEngine.Audio
 	public class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> floats = new();
-		public bool SetFloat(string name, float value) { floats[name] = value; return true; }
+		public bool SetFloat(string name, float value) { Debug.Log("Mixer " + name + ": " + value + " dB"); floats[name] = value; return true; }
 		public bool GetFloat(string name, out float value) => floats.TryGetValue(name, out value);
-		public bool ClearFloat(string name) => floats.Remove(name);
+		public bool ClearFloat(string name) { Debug.Log("Mixer " + name + ": cleared"); return floats.Remove(name); }
 	}
 }

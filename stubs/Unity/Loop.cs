@@ -24,6 +24,8 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> starting = new();
 		static readonly Dictionary<int, (string name, Action build)> scenes = new();
 		internal static int assetDepth, pendingLoad = -1;
+		// what the services answer on the next frame
+		internal static Action answers;
 		static bool building;
 		static float fixedAcc;
 
@@ -37,7 +39,7 @@ namespace UnityEngine
 		{
 			foreach (var g in Roots()) DestroyNow(g);
 			all.Clear(); destroys.Clear(); invokes.Clear(); routines.Clear(); loads.Clear(); starting.Clear(); scenes.Clear(); Physics.touching.Clear();
-			pendingLoad = -1; assetDepth = 0; building = false; fixedAcc = 0f; quit = false; Application.level = 0;
+			pendingLoad = -1; answers = null; assetDepth = 0; building = false; fixedAcc = 0f; quit = false; Application.level = 0;
 			Time.time = Time.unscaledTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
 			Input.axes.Clear(); Input.acceleration = Vector3.zero; GUI.labels.Clear(); Random.InitState(0); PlayerPrefs.prefs = null; AudioListener.pause = false;
 		}
@@ -46,6 +48,7 @@ namespace UnityEngine
 		static void OneFrame()
 		{
 			RunStarts();
+			var now = answers; answers = null; now?.Invoke();
 			Time.inFixed = true;
 			for (fixedAcc += step * Time.timeScale; fixedAcc >= Time.fixedDeltaTime - 1e-6f; fixedAcc -= Time.fixedDeltaTime) { Each("FixedUpdate"); Physics.Step(); }
 			Time.inFixed = false;

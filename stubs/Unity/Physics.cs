@@ -90,10 +90,10 @@ namespace UnityEngine
 					if (Mathf.Abs(dir[i]) < 1e-8f) { if (Mathf.Abs(o[i]) > h[i]) near = far + 1f; continue; }
 					float t1 = (-h[i] - o[i]) / dir[i], t2 = (h[i] - o[i]) / dir[i];
 					if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-					if (t1 > near) { near = t1; axis = i; }
+					if (t1 >= near) { near = t1; axis = i; }
 					if (t2 < far) far = t2;
 				}
-				// a ray starting inside a box misses it, as in Unity
+				// a ray starting inside a box misses it, as in Unity; one starting on its face hits at 0
 				if (near > far || axis < 0 || hit && near >= hitInfo.distance) continue;
 				hit = true;
 				hitInfo = new RaycastHit { distance = near, collider = c };
