@@ -9,7 +9,7 @@ static partial class Scenes
 {
 	static GameObject mainCam, carChilds, floatingLabel;
 	static DB0 carSaves;
-	static DBM0 dbCars, dbColors, dbLights, dbExhaust;
+	static DBM0 dbCars, dbColors;
 	static DBM1 dbParts;
 	static AssetBody policeCar;
 
@@ -25,8 +25,6 @@ static partial class Scenes
 		dbParts.name = "Parts";
 		dbParts.db0 = new[] { null, Db(Entry<AssetWheel>("WheelBasic", 0), Entry<AssetWheel>("WheelSport", 1, 800), Entry<AssetWheel>("WheelChrome", 2, 1500)) };
 		dbColors = Db(Paint("White", 0, 0, Color.white), Paint("Red", 1, 0, Color.red), Paint("Blue", 2, 500, Color.blue), Paint("Black", 3, 1000, Color.black));
-		dbLights = Db(Entry<AssetMainM>("LightHalogen", 0), Entry<AssetMainM>("LightXenon", 1));
-		dbExhaust = Db(Entry<AssetExhaust>("ExhaustSingle", 0), Entry<AssetExhaust>("ExhaustDouble", 1, 600));
 		carSaves = ScriptableObject.CreateInstance<DB0>();
 		carSaves.name = "CarSaves";
 
@@ -91,7 +89,7 @@ static partial class Scenes
 	static AssetBody Car(string name, byte id, int price, int tier, float speed, float acceleration, float steer) {
 		var body = Entry<AssetBody>(name, id, price, g => {
 			g.layer = 8;
-			Add<Rigidbody>(g, r => r.useGravity = false);
+			Add<Rigidbody>(g);
 			Add<BoxCollider>(g, c => { c.center = new Vector3(0, 0.75f, 0); c.size = new Vector3(2, 1.5f, 4); });
 			var paint = Render<MeshRenderer>("Body", g, Mat(name + "Paint", Color.white));
 			var wheels = new[] { Go("WheelFL", g, new Vector3(-0.9f, 0.4f, 1.3f)), Go("WheelFR", g, new Vector3(0.9f, 0.4f, 1.3f)),

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Host;
@@ -66,9 +65,8 @@ static partial class Scenes
 	}
 
 	// A popup list whose change runs the handler.
-	static UIPopupList Popup(string name, GameObject parent, MonoBehaviour target, string method, params string[] items) {
+	static UIPopupList Popup(string name, GameObject parent, MonoBehaviour target, string method) {
 		var p = Add<UIPopupList>(Go(name, parent));
-		p.items = new List<string>(items);
 		p.onChange.Add(Del(target, method));
 		return p;
 	}

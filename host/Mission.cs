@@ -83,7 +83,7 @@ static partial class Scenes
 		//**** traffic: a car with the traffic AI and its optimizer, the despawn box, a pedestrian and its spawner
 		var car = Go("TrafficCar", null, new Vector3(4, 0, 30));
 		car.tag = "TrafficCar";
-		Add<Rigidbody>(car, r => r.useGravity = false);
+		Add<Rigidbody>(car);
 		Add<BoxCollider>(car, c => { c.center = new Vector3(0, 0.75f, 0); c.size = new Vector3(2, 1.5f, 4); });
 		Add<TSNavigation>(car);
 		Add<TSTrafficAI>(car);
@@ -96,7 +96,7 @@ static partial class Scenes
 		Add<SpawnDestroyer>(Trigger("SpawnDestroyer", null, new Vector3(4, 0, 300)));
 
 		var walker = Go("Pedestrian", null, new Vector3(8, 0, 10));
-		Add<Rigidbody>(walker, r => r.useGravity = false);
+		Add<Rigidbody>(walker);
 		Add<Animator>(walker);
 		Add<TSNavigation>(walker);
 		Add<TSTrafficAI>(walker);

@@ -56,15 +56,9 @@ static partial class Scenes
 		assets.policeCar = policeCar;
 		assets.dbParts = dbParts;
 		assets.dbColors = dbColors;
-		assets.dbLights = dbLights;
-		assets.dbExhaust = dbExhaust;
 		assets.defaultSprite = assets.questCharacterSprite = blankSprite;
-		assets.defaultTexture = blank;
 
-		var player = Keep<MnPlayer>();
-		player.playerSave = new PlayerSave();
-		player.profile = new Profile();
-		player.levelSave = new LevelSave();
+		Keep<MnPlayer>();
 
 		var popup = Keep<MnPopup>();
 		var window = popup.popUpMenu = Go("Popup", popup.gameObject, false);
@@ -129,12 +123,12 @@ static partial class Scenes
 		sw.music = Toggle("Music", win, sw, "Music", true);
 		sw.effects = Toggle("Effects", win, sw, "Effects", true);
 		sw.facebook = Toggle("FacebookLogin", win, sw, "Facebook", false);
-		sw.cam = Popup("Cam", win, sw, "Cam", "inner", "outer");
-		sw.control = Popup("Control", win, sw, "Control", "gyro", "steeringWheel", "button", "hardware");
-		sw.layout = Popup("Layout", win, sw, "Layout", "left", "right");
-		sw.language = Popup("Language", win, sw, "Language", Localization.knownLanguages);
+		sw.cam = Popup("Cam", win, sw, "Cam");
+		sw.control = Popup("Control", win, sw, "Control");
+		sw.layout = Popup("Layout", win, sw, "Layout");
+		sw.language = Popup("Language", win, sw, "Language");
 		Add<LanguageSelection>(sw.language.gameObject);
-		sw.quality = Popup("Quality", win, sw, "Quality", QualitySettings.names);
+		sw.quality = Popup("Quality", win, sw, "Quality");
 		Button("ResetGame", win, sw, "ResetGame");
 		Button("Quit", win, loader, "Quit");
 		Button("CloseSettings", win, ui, "Clean");

@@ -133,10 +133,9 @@ public static class Shell
 	static object Value(string s, Type t) {
 		if (t == typeof(string)) return s;
 		if (t.IsEnum) return Enum.Parse(t, s, true);
-		if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color)) {
+		if (t == typeof(Vector3) || t == typeof(Color)) {
 			var v = s.Split(',').Select(F).ToArray();
-			return t == typeof(Vector2) ? new Vector2(v[0], v[1])
-				: t == typeof(Vector3) ? new Vector3(v[0], v[1], v[2])
+			return t == typeof(Vector3) ? new Vector3(v[0], v[1], v[2])
 				: (object)new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1f);
 		}
 		if (t == typeof(GameObject)) return Find(s);

@@ -1,11 +1,10 @@
 using UnityEngine;
 
-// Shows or hides its object (or sets a ToggleObjects) by LayoutSetup's "Layout" or "Control" broadcast for one key.
+// Shows or hides its object by LayoutSetup's "Layout" or "Control" broadcast for one key.
 public class LayoutListener : MonoBehaviour
 {
 	public string eventType = "Control";
 	public string key;
-	public ToggleObjects toggleObjects;
 
 	// Listens from Awake to OnDestroy, so a hidden object can be shown again.
 	void Awake()
@@ -25,13 +24,6 @@ public class LayoutListener : MonoBehaviour
 			return;
 		}
 
-		if (toggleObjects)
-		{
-			toggleObjects.SetStatus(value);
-		}
-		else
-		{
-			gameObject.SetActive(value);
-		}
+		gameObject.SetActive(value);
 	}
 }

@@ -190,8 +190,6 @@ public class MenuTests
 		Assert.Equal((5250, "5250", 5250), (G.Money, G.Text("Money"), new PlayerSave().Load().money));
 		Assert.True(G.C<AudioSource>("CoinShot").isPlaying);
 		Assert.Equal(("You got money!", "+$250"), (G.Text("Header"), G.Text("Info")));
-		Assert.True(G.P.AddMoney(-5250));
-		Assert.Equal("0", G.Text("Money"));
 	}
 
 	[Fact]

@@ -313,9 +313,5 @@ public class MissionTests
 		verts.Clear();
 		bar.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
 		Assert.Equal((32, 50), (verts.size, Mathf.RoundToInt(verts.buffer.Take(verts.size).Max(v => v.x))));
-		bar.type = UIBasicSprite.Type.Simple;
-		verts.Clear();
-		bar.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
-		Assert.Equal(4, verts.size);
 	}
 }

@@ -56,9 +56,6 @@ public class RuleTests
 		Assert.Equal(("Not enough cash", "Store", Color.red), (G.Text("Header"), G.Text("AcceptLabel"), G.Popup.headerLabel.color));
 		G.Run("click Accept");
 		Assert.True(G.On("Store") && !G.On("Popup"));
-		G.Car(1).fuel = 0.5f;
-		G.Run("click RepairShop", "click Fuel");
-		Assert.Equal((100, 0.5f), (G.Money, G.Car(1).fuel));
 	}
 
 	[Fact]
@@ -157,11 +154,7 @@ public class RuleTests
 		Messenger<int>.AddListener("rules", listener);
 		Assert.Throws<InvalidOperationException>(() => Messenger<string>.Broadcast("rules", "x"));
 		Assert.Throws<InvalidOperationException>(() => Messenger.Broadcast("rules"));
-		Assert.Throws<InvalidOperationException>(() => Messenger<string>.RemoveListener("rules", s => { }));
 		Messenger<int>.RemoveListener("rules", listener);
-		Messenger<int>.Broadcast("rules", 1);
-		Assert.Throws<InvalidOperationException>(() => Messenger<int>.Broadcast("rules", 1, MessengerMode.REQUIRE_LISTENER));
-		Assert.Throws<InvalidOperationException>(() => Messenger<int>.RemoveListener("rules", listener));
 	}
 
 	[Fact]

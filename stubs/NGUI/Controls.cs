@@ -4,7 +4,6 @@ using UnityEngine;
 
 public class UIPopupList : MonoBehaviour {
 	public static UIPopupList current;
-	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] string mSelectedItem;
 
@@ -23,11 +22,10 @@ public class UIPopupList : MonoBehaviour {
 }
 
 //****
-// NGUI's language chooser on a popup list: lists the known languages and sets the one picked.
+// NGUI's language chooser on a popup list: sets the one picked.
 public class LanguageSelection : MonoBehaviour {
 	void Awake () {
 		UIPopupList list = GetComponent<UIPopupList>();
-		list.items = new List<string>(Localization.knownLanguages);
 		list.Set(Localization.language, false);
 		list.onChange.Insert(0, new EventDelegate(() => Localization.language = UIPopupList.current.value));
 	}

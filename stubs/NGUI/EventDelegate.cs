@@ -19,7 +19,6 @@ public class EventDelegate {
 
 	const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-	public EventDelegate () { }
 	public EventDelegate (Callback call) { mCallback = call; }
 	// The parameters are made from the first method of that name; their values start at its defaults.
 	public EventDelegate (MonoBehaviour target, string methodName) {
@@ -32,8 +31,6 @@ public class EventDelegate {
 		for (int i = 0; i < ps.Length; i++)
 			parameters[i] = new Parameter { value = ps[i].HasDefaultValue ? ps[i].DefaultValue : ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null };
 	}
-
-	public bool isValid { get { return mCallback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
 
 	// Runs the callback, or the target's method whose parameters take the values given.
 	public bool Execute () {
@@ -65,12 +62,6 @@ public class EventDelegate {
 		if (list == null) return null;
 		EventDelegate del = new EventDelegate(callback);
 		list.Clear();
-		list.Add(del);
-		return del;
-	}
-	public static EventDelegate Add (List<EventDelegate> list, Callback callback) {
-		if (list == null) return null;
-		EventDelegate del = new EventDelegate(callback);
 		list.Add(del);
 		return del;
 	}

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using UnityEngine;
 
 public static class Localization {
@@ -32,31 +31,11 @@ public static class Localization {
 		string path = Path.Combine(AppContext.BaseDirectory, "Localization.csv");
 		if (!File.Exists(path)) { Debug.LogWarning("Localization.csv not found"); return; }
 		foreach (string line in File.ReadAllLines(path)) {
-			List<string> cells = Split(line);
+			List<string> cells = new List<string>(line.Split(','));
 			if (cells.Count < 2 || cells[0] == "") continue;
 			string[] texts = cells.GetRange(1, cells.Count - 1).ToArray();
 			if (mLanguages.Length == 0) mLanguages = texts;
 			else mDictionary[cells[0]] = texts;
 		}
-	}
-
-	// One CSV row: commas part the cells, a quoted cell may hold commas and "" for a quote; \n is a line break.
-	static List<string> Split (string line) {
-		List<string> cells = new List<string>();
-		StringBuilder sb = new StringBuilder();
-		bool quoted = false;
-		for (int i = 0; i < line.Length; i++) {
-			char c = line[i];
-			if (quoted) {
-				if (c != '"') sb.Append(c);
-				else if (i + 1 < line.Length && line[i + 1] == '"') { sb.Append('"'); i++; }
-				else quoted = false;
-			}
-			else if (c == '"') quoted = true;
-			else if (c == ',') { cells.Add(sb.ToString().Replace("\\n", "\n")); sb.Clear(); }
-			else sb.Append(c);
-		}
-		cells.Add(sb.ToString().Replace("\\n", "\n"));
-		return cells;
 	}
 }

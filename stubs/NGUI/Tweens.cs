@@ -23,19 +23,13 @@ public abstract class UITweener : MonoBehaviour {
 public class TweenScale : UITweener {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
-	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
-	protected override void OnUpdate (float factor) { value = from * (1f - factor) + to * factor; }
+	protected override void OnUpdate (float factor) { transform.localScale = from * (1f - factor) + to * factor; }
 }
 
 //****
 public class TweenAlpha : UITweener {
 	public float from = 1f;
 	public float to = 1f;
-	float mAlpha = 1f;
 	// The alpha of the widget on this object (if any).
-	public float value {
-		get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : mAlpha; }
-		set { mAlpha = value; UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; }
-	}
-	protected override void OnUpdate (float factor) { value = Mathf.Lerp(from, to, factor); }
+	protected override void OnUpdate (float factor) { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = Mathf.Lerp(from, to, factor); }
 }

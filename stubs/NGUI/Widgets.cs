@@ -19,8 +19,8 @@ public class UIWidget : MonoBehaviour {
 			return alpha * (p != null ? p.finalAlpha : 1f);
 		}
 	}
-	public int width { get { return mWidth; } set { mWidth = value; } }
-	public int height { get { return mHeight; } set { mHeight = value; } }
+	public int width { get { return mWidth; } }
+	public int height { get { return mHeight; } }
 	public void SetDimensions (int w, int h) { mWidth = w; mHeight = h; }
 	// Corners (left, bottom, right, top) around the centre pivot.
 	public virtual Vector4 drawingDimensions { get { return new Vector4(-mWidth * 0.5f, -mHeight * 0.5f, mWidth * 0.5f, mHeight * 0.5f); } }
@@ -93,14 +93,6 @@ public class UISprite : UIBasicSprite {
 public class UI2DSprite : UIBasicSprite {
 	[SerializeField] Sprite mSprite;
 	public Sprite sprite2D { get { return mSprite; } set { mSprite = value; } }
-	public override Texture mainTexture { get { return mSprite != null ? mSprite.texture : null; } }
-	public override void OnFill (BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols) {
-		Texture tex = mainTexture;
-		if (tex == null) return;
-		int offset = verts.size;
-		Fill(verts, uvs, cols, NGUIMath.ConvertToTexCoords(mSprite.rect, tex.width, tex.height));
-		if (onPostFill != null) onPostFill(this, offset, verts, uvs, cols);
-	}
 }
 
 //****

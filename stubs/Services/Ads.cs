@@ -10,8 +10,7 @@ namespace UnityEngine.Advertisements {
 	}
 
 	public static class Advertisement {
-		public static bool isInitialized;
-		public static void Initialize (string appId, bool testMode = false) { isInitialized = true; }
+		public static void Initialize (string appId, bool testMode = false) { }
 		public static bool IsReady (string placementId = null) { return true; }
 		public static void Show (string placementId = null, ShowOptions options = null) {
 			Debug.Log("Ad shown: " + placementId);

@@ -5,11 +5,9 @@ using UnityEngine;
 public static class OneSignal {
 	public delegate void NotificationReceived (string message, Dictionary<string, object> additionalData, bool isActive);
 	public static string appId;
-	public static NotificationReceived notificationReceived;
 
 	public static void Init (string appId, string googleProjectNumber, NotificationReceived handler) {
 		OneSignal.appId = appId;
-		notificationReceived = handler;
 	}
 }
 
@@ -25,6 +23,5 @@ public static class GoogleAnalytics {
 //****
 public class GooglePlayManager {
 	public static GooglePlayManager Instance { get; } = new GooglePlayManager();
-	public int leaderBoardLoads;
-	public void LoadLeaderBoards () { leaderBoardLoads++; }
+	public void LoadLeaderBoards () { }
 }

@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-public enum FB_ProfileImageSize { large, normal, small, square }
+public enum FB_ProfileImageSize { normal }
 
 public class FB_Result { public bool IsSucceeded; }
 public class FB_LoginResult : FB_Result { }
@@ -28,10 +28,10 @@ public class SPFacebook {
 	public static Action OnLogOut;
 	public static Action<FB_Result> OnUserDataRequestCompleteAction;
 
-	public bool IsInited, IsLoggedIn;
+	public bool IsLoggedIn;
 	public FB_UserInfo userInfo;
 
-	public void Init () { IsInited = true; }
+	public void Init () { }
 	public void Login () {
 		IsLoggedIn = true;
 		if (OnAuthCompleteAction != null) OnAuthCompleteAction(new FB_LoginResult { IsSucceeded = true });

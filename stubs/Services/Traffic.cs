@@ -7,11 +7,10 @@ public class TSTrafficAI : MonoBehaviour {
 	public OnUpdateAIDelegate OnUpdateAI;
 	public UpdateCarSpeedDelegate UpdateCarSpeed;
 	public float maxSpeed = 10f;
-	public float currentSpeed;
 
 	// Each physics step: asks for the speed, gives throttle below maxSpeed and brake above it, steering straight.
 	void FixedUpdate () {
-		currentSpeed = 0f;
+		float currentSpeed = 0f;
 		if (UpdateCarSpeed != null) UpdateCarSpeed(out currentSpeed);
 		float throttle = currentSpeed < maxSpeed ? 1f : 0f;
 		float brake = currentSpeed > maxSpeed ? 1f : 0f;

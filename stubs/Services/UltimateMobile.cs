@@ -19,10 +19,6 @@ public class UM_GameServiceManager {
 		ConnectionSate = UM_ConnectionState.CONNECTED;
 		if (OnPlayerConnected != null) OnPlayerConnected();
 	}
-	public void Disconnect () {
-		ConnectionSate = UM_ConnectionState.DISCONNECTED;
-		if (OnPlayerDisconnected != null) OnPlayerDisconnected();
-	}
 	public void SubmitScore (string leaderBoardId, long score) { scores[leaderBoardId] = score; }
 }
 
@@ -32,9 +28,8 @@ public static class UM_AdManager {
 	public static Action OnInterstitialLoaded;
 	public static Action OnInterstitialLoadFail;
 	public static Action OnInterstitialClosed;
-	public static bool IsInited;
 
-	public static void Init () { IsInited = true; }
+	public static void Init () { }
 	public static void LoadInterstitialAd () { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); }
 	public static void ShowInterstitialAd () {
 		Debug.Log("Interstitial shown");
@@ -44,7 +39,7 @@ public static class UM_AdManager {
 
 //****
 public class UM_BaseResult { public bool IsSucceeded; }
-public class UM_BillingConnectionResult { public bool isSuccess; public string message = ""; }
+public class UM_BillingConnectionResult { public bool isSuccess; }
 public class UM_InAppProduct { public string id; }
 public class UM_PurchaseResult { public bool isSuccess; public UM_InAppProduct product; }
 

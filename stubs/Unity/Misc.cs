@@ -94,7 +94,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	[Serializable]
 	public class UnityEvent
@@ -107,8 +106,6 @@ namespace UnityEngine.Events
 	[Serializable]
 	public abstract class UnityEvent<T0>
 	{
-		[NonSerialized] UnityAction<T0> calls;
-		public void AddListener(UnityAction<T0> call) => calls += call;
-		public void Invoke(T0 arg0) => calls?.Invoke(arg0);
+		public void Invoke(T0 arg0) { }
 	}
 }

@@ -55,7 +55,6 @@ namespace UnityEngine
 			transform = new Transform { gameObject = this }; components.Add(transform);
 			if (!asset) Engine.all.Add(this);
 		}
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform._parent is null || transform._parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value)
@@ -94,11 +93,10 @@ namespace UnityEngine
 		internal bool _enabled = true;
 		public GameObject gameObject { get; internal set; }
 		public virtual Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -143,7 +141,6 @@ namespace UnityEngine
 		internal static Object Clone(Object o, bool place = false, Vector3 pos = default, Quaternion rot = default)
 		{
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			if (!(o is GameObject || o is Component)) { var n = (Object)New(o.GetType()); CopyFields(o, n, map); n.name = o.name + "(Clone)"; return n; }
 			var src = o as GameObject ?? ((Component)o).gameObject;
 			var copy = CloneTree(src, map); var t = copy.transform;
 			foreach (var kv in new List<KeyValuePair<object, object>>(map)) if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public Vector3 center, size = Vector3.one;
-		public bool enabled { get => _enabled; set => _enabled = value; }
 		public Rigidbody attachedRigidbody { get { for (var t = transform; t is not null; t = t._parent) if (t.gameObject.GetComponent<Rigidbody>() is Rigidbody r) return r; return null; } }
 		// world box: the axis-aligned bounds of the rotated, scaled box
 		internal void Box(out Vector3 c, out Vector3 half)
@@ -25,14 +24,13 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic, useGravity = true; // no gravity here: bodies move by velocity only
+		public bool isKinematic; // no gravity here: bodies move by velocity only
 		public RigidbodyConstraints constraints;
 	}
 
 	public struct RaycastHit
 	{
 		public float distance;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -96,7 +94,7 @@ namespace UnityEngine
 				// a ray starting inside a box misses it, as in Unity
 				if (near > far || axis < 0 || hit && near >= hitInfo.distance) continue;
 				hit = true;
-				hitInfo = new RaycastHit { distance = near, collider = c };
+				hitInfo = new RaycastHit { distance = near };
 			}
 			return hit;
 		}

@@ -8,20 +8,16 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		// each value starts with its type: i, f or s
+		// each value starts with its type: i or s
 		internal static Dictionary<string, string> prefs;
 		static Dictionary<string, string> P => prefs ??= File.Exists(Engine.prefsPath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Engine.prefsPath)) : new();
 		static string Get(string key, char type) => P.TryGetValue(key, out var v) && v[0] == type ? v.Substring(1) : null;
 		static void Put(string key, string value) { P[key] = value; Save(); }
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s, inv) : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Get(key, 'f') is string s ? float.Parse(s, inv) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static void SetInt(string key, int value) => Put(key, "i" + value.ToString(inv));
-		public static void SetFloat(string key, float value) => Put(key, "f" + value.ToString(inv));
 		public static void SetString(string key, string value) => Put(key, "s" + value);
-		public static bool HasKey(string key) => P.ContainsKey(key);
-		public static void DeleteKey(string key) { if (P.Remove(key)) Save(); }
 		public static void DeleteAll() { P.Clear(); Save(); }
 		public static void Save()
 		{

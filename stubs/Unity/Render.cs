@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		bool visible = true;
 		Material shared, own;
-		public bool enabled { get => _enabled; set => _enabled = value; }
 		// the host sets it (true at first); a change sends OnBecameVisible/Invisible
 		public bool isVisible
 		{
@@ -60,7 +59,6 @@ namespace UnityEngine
 			colors = new Dictionary<string, Color>(source.colors);
 		}
 		public Material(Shader shader) { }
-		internal Material() { }
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Color GetColor(string name) => colors.TryGetValue(name, out var c) ? c : Color.white;
 		public void SetColor(string name, Color value) => colors[name] = value;
@@ -83,8 +81,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { w = width; h = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		Color[] Px => px ??= new Color[w * h];
-		public Color GetPixel(int x, int y) => Px[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)];
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) Px[y * w + x] = c; }
 		public void Apply() { }
 		// no GPU here: reading the screen leaves the pixels as they are
 		public void ReadPixels(Rect source, int destX, int destY) { }
@@ -110,9 +106,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
 	}
 
 	//****
@@ -138,7 +132,6 @@ namespace UnityEngine
 	{
 		// what OnGUI drew this frame, for the host to print
 		public static readonly List<string> labels = new();
-		public static void Label(Rect position, string text) => labels.Add(text);
 		public static void Label(Rect position, string text, GUIStyle style) => labels.Add(text);
 	}
 }
