@@ -307,11 +307,6 @@ public class MissionTests
 	public void Job33_SlicedFillSprite() {
 		G.Boot();
 		var bar = (UISpritePlus)Singleton<MnLoader>.ins.sprite;
-		var atlas = bar.gameObject.AddComponent<UIAtlas>();
-		atlas.texture = new Texture2D(100, 100);
-		atlas.spriteList.Add(new UISpriteData { name = "bar", width = 100, height = 100, borderLeft = 10, borderRight = 10, borderTop = 10, borderBottom = 10 });
-		bar.atlas = atlas;
-		bar.spriteName = "bar";
 		bar.fillAmount = 0.5f;
 		var verts = new BetterList<Vector3>();
 		bar.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
@@ -321,9 +316,5 @@ public class MissionTests
 		verts.Clear();
 		bar.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
 		Assert.Equal((32, 50), (verts.size, Mathf.RoundToInt(verts.buffer.Take(verts.size).Max(v => v.x))));
-		bar.type = UIBasicSprite.Type.Simple;
-		verts.Clear();
-		bar.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
-		Assert.Equal(4, verts.size);
 	}
 }

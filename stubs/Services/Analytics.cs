@@ -5,12 +5,10 @@ using UnityEngine;
 public static class OneSignal {
 	public delegate void NotificationReceived (string message, Dictionary<string, object> additionalData, bool isActive);
 	public static string appId;
-	public static NotificationReceived notificationReceived;
 
 	public static void Init (string appId, string googleProjectNumber, NotificationReceived handler) {
 		Debug.Log("OneSignal set up: " + appId);
 		OneSignal.appId = appId;
-		notificationReceived = handler;
 	}
 }
 
@@ -29,6 +27,5 @@ public static class GoogleAnalytics {
 //****
 public class GooglePlayManager {
 	public static GooglePlayManager Instance { get; } = new GooglePlayManager();
-	public int leaderBoardLoads;
-	public void LoadLeaderBoards () { leaderBoardLoads++; }
+	public void LoadLeaderBoards () { }
 }

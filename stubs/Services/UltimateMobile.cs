@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum UM_ConnectionState { UNDEFINED, CONNECTING, CONNECTED, DISCONNECTED }
+public enum UM_ConnectionState { UNDEFINED, CONNECTED }
 
 public class UM_GameServiceManager {
 	public static UM_GameServiceManager instance = new UM_GameServiceManager();
@@ -19,10 +19,6 @@ public class UM_GameServiceManager {
 		ConnectionSate = UM_ConnectionState.CONNECTED;
 		if (OnPlayerConnected != null) OnPlayerConnected();
 	}
-	public void Disconnect () {
-		ConnectionSate = UM_ConnectionState.DISCONNECTED;
-		if (OnPlayerDisconnected != null) OnPlayerDisconnected();
-	}
 	public void SubmitScore (string leaderBoardId, long score) {
 		Debug.Log("Score sent: " + leaderBoardId + " " + score);
 		scores[leaderBoardId] = score;
@@ -36,9 +32,8 @@ public static class UM_AdManager {
 	public static Action OnInterstitialLoaded;
 	public static Action OnInterstitialLoadFail;
 	public static Action OnInterstitialClosed;
-	public static bool IsInited;
 
-	public static void Init () { IsInited = true; }
+	public static void Init () { }
 	public static void LoadInterstitialAd () { Engine.answers += () => { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); }; }
 	public static void ShowInterstitialAd () {
 		Debug.Log("Interstitial shown");
@@ -48,7 +43,7 @@ public static class UM_AdManager {
 
 //****
 public class UM_BaseResult { public bool IsSucceeded; }
-public class UM_BillingConnectionResult { public bool isSuccess; public string message = ""; }
+public class UM_BillingConnectionResult { public bool isSuccess; }
 public class UM_InAppProduct { public string id; }
 public class UM_PurchaseResult { public bool isSuccess; public UM_InAppProduct product; }
 
