@@ -46,8 +46,12 @@ public class MnApplication : Singleton<MnApplication> {
 			Time.timeScale=1;
 			// The scene's audio applies the player's settings again; without one, -100 clears the
 			// parameter back to the mixer's own value.
-			if(MnSceneAudio.ins) MnSceneAudio.ins.SetNow();
-			else MnMixer.SetMixer("effects",-100);
+			if(Singleton<MnSceneAudio>.ins != null){
+				Singleton<MnSceneAudio>.ins.SetNow();
+			}
+			else{
+				MnMixer.SetMixer("effects",-100);
+			}
 		}
 	}
 	
