@@ -200,8 +200,7 @@ public static class Shell
 			sb.Append(" fill ").Append(sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
 		}
 		// What the panel would draw of an atlas sprite: its quads and their x range.
-		var ui = t.GetComponent<UISprite>();
-		if (ui && ui.atlas) {
+		if (sprite is UISprite ui && ui.atlas) {
 			var verts = new BetterList<Vector3>();
 			ui.OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
 			if (verts.size > 0) {
