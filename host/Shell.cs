@@ -17,6 +17,8 @@ public static class Shell
 	public static void Boot(string dataPath) {
 		Engine.Clear();
 		Engine.dataPath = dataPath;
+		// Unity makes the persistent data folder at start
+		Directory.CreateDirectory(dataPath);
 		Engine.prefsPath = dataPath.TrimEnd('/', '\\') + ".prefs";
 		MnGameUI.justStarted = true;
 		pressed = null;

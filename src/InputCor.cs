@@ -14,6 +14,7 @@ public class InputCor : MonoBehaviour
 	public void SetDir(float var)
 	{
 		dir = (2 * var) - 1;
+		SendVertical();
 	}
 
 	void SendVertical()

@@ -62,6 +62,7 @@ public class MnFacebook : Singleton<MnFacebook>
 	
 	void OnLogout()
 	{
+		SPFacebook.OnLogOut -= OnLogout;
 		PlayerPrefs.SetInt("facebookLogin", 0);
 		MnPlayer.ins.profile.fbLog = false;
 		

@@ -46,8 +46,10 @@ public class MnGyro : Singleton<MnGyro> {
 				smtAc=Vector3.zero;
 			}
 			curAc=smtAc*sens; 
-			// Any non-zero tilt becomes unit length, and zero stays zero.
-			curAc.Normalize();
+			// A tilt longer than unit length is cut to unit length.
+			if(curAc.sqrMagnitude>1){
+				curAc.Normalize();
+			}
 	}
 	
 	void Simulate(){

@@ -32,7 +32,7 @@ public class MnScene : Singleton<MnScene> {
 	}
 	//***********************************************
 	void SpawnClientAvatar(){
-		GameObject carToSpawn = new GameObject();
+		GameObject carToSpawn = null;
 		if(MnLevel.ins.questType == QuestType.normal){
 			carToSpawn = Singleton<MnAssets>.ins.dbCars.GetByID(Singleton<MnPlayer>.ins.playerSave.lastCar).gameObject;
 		}else if(MnLevel.ins.questType == QuestType.police){

@@ -111,10 +111,10 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 		int totalMoney = Mathf.CeilToInt (MnLevel.ins.baseReward + 
 		                                  (MnLevel.ins.levelTime * MnLevel.ins.rewardForSecond) - 
 		                                  (MnLevel.ins.penalty * 100));
-		int tempScore = Mathf.CeilToInt (totalMoney * 0.5f);
 		if(totalMoney < 0){
 			totalMoney = 0;
 		}
+		int tempScore = Mathf.CeilToInt (totalMoney * 0.5f);
 		
 		while(timer < 2){
 			timer += Time.unscaledDeltaTime;

@@ -54,7 +54,10 @@ public class MnUnity : Singleton<MnUnity>
 			ShowOptions options = new ShowOptions();
 			options.resultCallback = (result => 
 			{ 
-				MnPlayer.ins.AddMoney(reward, true); 
+				if(result == ShowResult.Finished)
+				{
+					MnPlayer.ins.AddMoney(reward, true); 
+				}
 			});	
 			
 			Advertisement.Show("rewardedVideoZone", options);

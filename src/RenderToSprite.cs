@@ -13,7 +13,7 @@ public class RenderToSprite : MonoBehaviour
 
 	/// <summary>
 	/// Runs after this camera renders each frame, copying its target texture into a new sprite that
-	/// TextureToGUI displays.
+	/// TextureToGUI displays; the last one is destroyed.
 	/// </summary>
 	void OnPostRender()
 	{
@@ -25,6 +25,7 @@ public class RenderToSprite : MonoBehaviour
 		tempTexture.ReadPixels(new Rect(0, 0, cam.targetTexture.width, cam.targetTexture.height), 0, 0);
 		tempTexture.Apply();
 
+		Destroy(MnAssets.mirrorSprite);
 		MnAssets.mirrorSprite = Sprite.Create(tempTexture, new Rect(0, 0, tempTexture.width, tempTexture.height), new Vector2(0.5f, 0.5f));
 	}
 }

@@ -25,10 +25,12 @@ public static class StPlayerPrefs {
 	}
 
 	/// <summary>
-	/// Deletes the whole persistent data folder recursively, not only the .save files.
+	/// Deletes the whole persistent data folder recursively, not only the .save files, and makes it
+	/// again, empty.
 	/// </summary>
 	public static void DeleteAll(){
 		DirectoryInfo dirInfo = new DirectoryInfo(Application.persistentDataPath);
 		dirInfo.Delete(true);
+		dirInfo.Create();
 	}
 }

@@ -250,6 +250,8 @@ public class MenuTests
 		G.Run("click Accept", "frames 2");
 		Assert.Equal((1, 5000, true), (Application.loadedLevel, G.Money, G.P.playerSave.music));
 		Assert.Equal((5000, 0), (new PlayerSave().Load().money, PlayerPrefs.GetInt("facebookLike")));
+		G.P.AddMoney(-500);
+		Assert.Equal(4500, new PlayerSave().Load().money);
 	}
 
 	[Fact]

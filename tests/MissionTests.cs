@@ -51,9 +51,13 @@ public class MissionTests
 		var driver = car.GetComponent<RacingCar>();
 		G.Run("click Gas", "frames 25");
 		Assert.Equal(1f, input.vertical);
+		G.Run("click Reverse");
+		Assert.Equal(-1f, input.vertical);
+		G.Run("click Drive");
 		Assert.True(driver.speed > 0 && car.position.z > 0);
 		G.Run("tilt 0.5 0 0", "frames 25");
 		Assert.True(input.horizontal > 0.3f && car.eulerAngles.y > 1);
+		Assert.Equal(0.5f, Singleton<MnGyro>.ins.curAc.x, 2);
 		G.Run("click Brake", "frames 50");
 		Assert.Equal(0f, driver.speed);
 		Control("SetControlType", "hardware");
@@ -220,6 +224,8 @@ public class MissionTests
 		var picture = G.C<UI2DSprite>("Mirror").sprite2D;
 		Assert.Equal(128, MnAssets.mirrorSprite.texture.width);
 		Assert.Same(MnAssets.mirrorSprite.texture, picture.texture);
+		G.Run("frames 2");
+		Assert.False(picture);
 	}
 
 	[Fact]

@@ -180,7 +180,7 @@ public class RuleTests
 		Singleton<MnLevel>.ins.penalty = 20;
 		Singleton<MnScorePanel>.ins.SetWinPanel();
 		G.Run("frames 300");
-		Assert.Equal(("-2000", "0", "-450"), (G.Text("PenaltyPrice"), G.Text("TotalReward"), G.Text("TotalScore")));
+		Assert.Equal(("-2000", "0", "0"), (G.Text("PenaltyPrice"), G.Text("TotalReward"), G.Text("TotalScore")));
 		Assert.Equal((5000, 700), (G.Money, G.P.levelSave.score[1]));
 	}
 }

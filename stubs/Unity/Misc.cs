@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -12,7 +11,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static int loadedLevel => level;
 		public static string loadedLevelName => Engine.SceneName(level);
-		public static string persistentDataPath { get { Directory.CreateDirectory(Engine.dataPath); return Engine.dataPath; } }
+		public static string persistentDataPath => Engine.dataPath;
 		// env UNITY_LANGUAGE, else the UI culture's; unknown: English
 		public static SystemLanguage systemLanguage
 		{
