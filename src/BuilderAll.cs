@@ -54,7 +54,7 @@ public class BuilderAll : MonoBehaviour
 					Destroy(built[i]);
 				}
 
-				built[i] = (GameObject)Instantiate(part.gameObject);
+				built[i] = Instantiate(part.gameObject);
 				built[i].transform.SetParent(points[i]);
 				built[i].transform.Reset();
 			}

@@ -10,7 +10,7 @@ public class ColorSelect : MonoBehaviour {
 		var colors = Singleton<MnAssets>.ins.dbColors.assets;
 		for (int i = 0; i < colors.Length; i++) {
 			var color = colors[i] as AssetColor;
-			bool owned = color.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.paints, (int)color.id);
+			bool owned = color.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.paints, color.id);
 			priceLabels[i].text = color.price.ToString();
 			priceLabels[i].gameObject.SetActive(!owned);
 			ownedMarks[i].SetActive(owned);

@@ -13,7 +13,7 @@ public class MnFloatingUI : Singleton<MnFloatingUI>
 	/// </summary>
 	public FloatingUI SpawnNew(Transform target)
 	{
-		var obj = (GameObject)Instantiate(prefab);
+		var obj = Instantiate(prefab);
 		var floatingUI = obj.GetComponent<FloatingUI>();	
 		obj.transform.parent = parent;
 		obj.transform.Reset();

@@ -188,7 +188,7 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 		builderAll.BuildAll();
 		builderAll.BuildPaint(0, lastColor.color);
 
-		if(lastColor.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.paints, (int)lastColor.id)){
+		if(lastColor.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.paints, lastColor.id)){
 			SetBuyButton(false);
 			Singleton<MnAssets>.ins.currentCarSave.lastColor = lastColor.id;
 		}else{
@@ -205,7 +205,7 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 		builderAll.BuildAll();
 		builderAll.BuildPart(1, lastWheel.id);
 
-		if(lastWheel.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.wheels, (int)lastWheel.id)){
+		if(lastWheel.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.wheels, lastWheel.id)){
 			SetBuyButton(false);
 			Singleton<MnAssets>.ins.currentCarSave.lastWheel = lastWheel.id;
 		}else{

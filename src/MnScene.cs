@@ -64,7 +64,7 @@ public class MnScene : Singleton<MnScene> {
 	}
 	//***********************************************
 	void SetChilds(Transform parent){
-		GameObject temp = Instantiate(Singleton<MnAssets>.ins.carChilds) as GameObject;
+		GameObject temp = Instantiate(Singleton<MnAssets>.ins.carChilds);
 		temp.transform.SetParent(parent);
 		temp.transform.Reset();
 	}

@@ -30,7 +30,7 @@ public class  Singleton<T> : MonoBehaviour where T: Component{
         get {
             // Searches the scene when Awake has not run yet or the stored instance was destroyed.
             if (!_ins){
-              _ins = FindObjectOfType<T>() as T;
+              _ins = FindObjectOfType<T>();
 			}
             return _ins;
         }

@@ -6,7 +6,7 @@ public static class StPlayerPrefs {
 	static string Path(string file){
 		// Each name maps to one file in the persistent data folder, e.g. "slot1" becomes
 		// slot1.save.
-		return Application.persistentDataPath+"/"+file.ToString()+".save";
+		return Application.persistentDataPath+"/"+file+".save";
 	}
 
 	public static void Set(string file,byte[] data){

@@ -12,8 +12,8 @@ public class UISpritePlus : UISprite {
 		float fillAmount = this.fillAmount;
         // x and z are the left and right borders as fractions of the widget width, and num3 is the
         // middle.
-        float x = border.x / (float)mWidth;
-        float z = border.z / (float)mWidth;
+        float x = border.x / mWidth;
+        float z = border.z / mWidth;
         float num3 = 1f - (x + z);
         // These are the filled fractions of the left border, middle and right border, each from 0
         // to 1. With borders of 0.1 and fill 0.5 they are {1, 0.5, 0}.

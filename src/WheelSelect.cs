@@ -10,7 +10,7 @@ public class WheelSelect : MonoBehaviour {
 		var wheels = Singleton<MnAssets>.ins.dbParts.db0[1].assets;
 		for (int i = 0; i < wheels.Length; i++) {
 			var wheel = wheels[i] as AssetWheel;
-			bool owned = wheel.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.wheels, (int)wheel.id);
+			bool owned = wheel.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.currentCarSave.wheels, wheel.id);
 			priceLabels[i].text = wheel.price.ToString();
 			priceLabels[i].gameObject.SetActive(!owned);
 			ownedMarks[i].SetActive(owned);
