@@ -34,12 +34,12 @@ public class MnAssets : Singleton<MnAssets>
 	{
 		carSaves.assets = new AssetMain[dbCars.assets.Length + 1];
 		
-		foreach (var ss in dbCars.assets)
+		foreach (var car in dbCars.assets)
 		{
 			var asset = new AssetCarSave();
-			asset.id = ss.id;
+			asset.id = car.id;
 
-			ArrayEx.Set<AssetMain>(ref carSaves.assets, ss.id, asset, true);			
+			ArrayEx.Set<AssetMain>(ref carSaves.assets, car.id, asset, true);			
 			asset.Load();
 		}
 	}
@@ -65,22 +65,22 @@ public class MnAssets : Singleton<MnAssets>
 		
 		if(isOK == false)
 		{
-			var es = new List<EventDelegate>();
+			var accepts = new List<EventDelegate>();
 			
-			EventDelegate.Set(es, delegate
+			EventDelegate.Set(accepts, delegate
 			{
 				MnLoader.ins.LoadLevel("3_Garage", true);
 			});
 			
 			if(currentCarSave.fuel <= 0)
 			{
-				MnPopup.ins.Show(es);
+				MnPopup.ins.Show(accepts);
 				MnPopup.ins.infoLabel.text = Localization.Get("infoBuyFuel");
 			}
 			
 			else if(currentCarSave.damage <= 0)
 			{
-				MnPopup.ins.Show(es);
+				MnPopup.ins.Show(accepts);
 				MnPopup.ins.infoLabel.text = Localization.Get("infoRepair");
 			}
 		}

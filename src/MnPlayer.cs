@@ -65,14 +65,14 @@ public class MnPlayer : Singleton<MnPlayer>
 		
 		else
 		{
-			var es = new List<EventDelegate>();
+			var accepts = new List<EventDelegate>();
 			
-			EventDelegate.Set(es, delegate 
+			EventDelegate.Set(accepts, delegate 
 			{
 				MnGameUI.ins.storeUI.SetActive(true);
 			});
 			
-			MnPopup.ins.Show(es);
+			MnPopup.ins.Show(accepts);
 			MnPopup.ins.headerLabel.text = Localization.Get("infoNotEnoughCash0");
 			MnPopup.ins.infoLabel.text = Localization.Get("infoNotEnoughCash1");
 			MnPopup.ins.acceptLabel.text = Localization.Get("store");

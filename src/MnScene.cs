@@ -38,24 +38,24 @@ public class MnScene : Singleton<MnScene> {
 		}else if(MnLevel.ins.questType == QuestType.police){
 			carToSpawn = Singleton<MnAssets>.ins.policeCar.gameObject;
 		}
-		GameObject temp = (GameObject) Instantiate(
+		GameObject car = (GameObject) Instantiate(
 			carToSpawn, 
 			MnLevel.ins.spawnPoint.position, 
 			MnLevel.ins.spawnPoint.rotation);
 		
-		BuilderAll builderAll = temp.GetComponent<BuilderAll>();
+		BuilderAll builderAll = car.GetComponent<BuilderAll>();
 		AssetCarSave curCarSave = Singleton<MnAssets>.ins.carSaves.GetByID(Singleton<MnPlayer>.ins.playerSave.lastCar) as AssetCarSave;
 		
 		ArrayEx.Set<byte>(ref builderAll.parts, 1, curCarSave.lastWheel, true);
-		AssetColor temp_color = Singleton<MnAssets>.ins.dbColors.GetByID(curCarSave.lastColor) as AssetColor;
-		ArrayEx.Set<Color>(ref builderAll.paints, 0, temp_color.color, true);
+		AssetColor color = Singleton<MnAssets>.ins.dbColors.GetByID(curCarSave.lastColor) as AssetColor;
+		ArrayEx.Set<Color>(ref builderAll.paints, 0, color.color, true);
 		
 		builderAll.BuildAll();
 		
-		Singleton<MnAvatar>.ins.SetClientAvatar(temp);
+		Singleton<MnAvatar>.ins.SetClientAvatar(car);
 		
-		SetCameraTarget(temp.transform);
-		SetChilds (temp.transform);
+		SetCameraTarget(car.transform);
+		SetChilds (car.transform);
 	}
 	//***********************************************
 	void SetCameraTarget(Transform parent){
@@ -64,9 +64,9 @@ public class MnScene : Singleton<MnScene> {
 	}
 	//***********************************************
 	void SetChilds(Transform parent){
-		GameObject temp = Instantiate(Singleton<MnAssets>.ins.carChilds);
-		temp.transform.SetParent(parent);
-		temp.transform.Reset();
+		GameObject childs = Instantiate(Singleton<MnAssets>.ins.carChilds);
+		childs.transform.SetParent(parent);
+		childs.transform.Reset();
 	}
 	//***********************************************
 }

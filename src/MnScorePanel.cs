@@ -63,10 +63,10 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 		}
 	}
 	//*********************************************
-	void SetCharacterSprites (Sprite tempSprite) {
+	void SetCharacterSprites (Sprite sprite) {
 		foreach( UI2DSprite visual in characterSprites) {
-			visual.sprite2D = tempSprite;
-			visual.SetDimensions(tempSprite.texture.width, tempSprite.texture.height);
+			visual.sprite2D = sprite;
+			visual.SetDimensions(sprite.texture.width, sprite.texture.height);
 		}
 	}
 	//*********************************************
@@ -114,12 +114,12 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 		if(totalMoney < 0){
 			totalMoney = 0;
 		}
-		int tempScore = Mathf.CeilToInt (totalMoney * 0.5f);
+		int score = Mathf.CeilToInt (totalMoney * 0.5f);
 		
 		while(timer < 2){
 			timer += Time.unscaledDeltaTime;
 			timer1 = timer / 2;
-			totalScore.text = Mathf.Lerp (0, tempScore, timer1).ToString("F0");
+			totalScore.text = Mathf.Lerp (0, score, timer1).ToString("F0");
 			totalReward.text = Mathf.Lerp (0, totalMoney, timer1).ToString("F0");
 			yield return new WaitForEndOfFrame();
 		}
@@ -127,7 +127,7 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 		Singleton<MnPlayer>.ins.AddMoney(totalMoney, false);
 		
 		Singleton<MnGeneralAudio>.ins.coinLoop.Stop();
-		Singleton<MnPlayer>.ins.SetScore(Singleton<MnPlayer>.ins.levelSave.curLevel, tempScore);
+		Singleton<MnPlayer>.ins.SetScore(Singleton<MnPlayer>.ins.levelSave.curLevel, score);
 		
 		
 		//ad

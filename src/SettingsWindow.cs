@@ -82,9 +82,9 @@ public class SettingsWindow : MonoBehaviour {
 
 	//**********************************************
 	public void ResetGame() {
-		List<EventDelegate> result = new List<EventDelegate>();
-		EventDelegate.Set( result, delegate { ResetNow(); });
-		Singleton<MnPopup>.ins.Show(result, null);
+		List<EventDelegate> accepts = new List<EventDelegate>();
+		EventDelegate.Set( accepts, delegate { ResetNow(); });
+		Singleton<MnPopup>.ins.Show(accepts, null);
 		Singleton<MnPopup>.ins.infoLabel.text = Localization.Get("infoResetGame");
 		Singleton<MnPopup>.ins.acceptLabel.text = Localization.Get("accept");
 	}

@@ -10,27 +10,27 @@ public class UISpritePlus : UISprite {
 		Color32 drawingColor = this.drawingColor;
 		Vector4 drawingDimensions = this.drawingDimensions;
 		float fillAmount = this.fillAmount;
-        // x and z are the left and right borders as fractions of the widget width, and num3 is the
-        // middle.
+        // x and z are the left and right borders as fractions of the widget width, and middle is what
+        // lies between them.
         float x = border.x / mWidth;
         float z = border.z / mWidth;
-        float num3 = 1f - (x + z);
+        float middle = 1f - (x + z);
         // These are the filled fractions of the left border, middle and right border, each from 0
         // to 1. With borders of 0.1 and fill 0.5 they are {1, 0.5, 0}.
-        float[] numArray = new float[] { Mathf.Clamp01(fillAmount / x), Mathf.Clamp01((fillAmount - x) / num3), Mathf.Clamp01(((fillAmount - x) - num3) / z) };
+        float[] filled = new float[] { Mathf.Clamp01(fillAmount / x), Mathf.Clamp01((fillAmount - x) / middle), Mathf.Clamp01(((fillAmount - x) - middle) / z) };
         mTempPos[0].x = drawingDimensions.x;
-        mTempPos[1].x = drawingDimensions.x + (border.x * numArray[0]);
+        mTempPos[1].x = drawingDimensions.x + (border.x * filled[0]);
         // The middle column grows from the left border's end by its filled share of the inner
         // width.
-        mTempPos[2].x = mTempPos[1].x + (((drawingDimensions.z - drawingDimensions.x) - border.x) - border.z) * numArray[1];
+        mTempPos[2].x = mTempPos[1].x + (((drawingDimensions.z - drawingDimensions.x) - border.x) - border.z) * filled[1];
         // The right edge slides from the border's inner edge at 0 to the widget's edge at 1.
-        mTempPos[3].x = drawingDimensions.z - (border.z * (1f - numArray[2]));
+        mTempPos[3].x = drawingDimensions.z - (border.z * (1f - filled[2]));
         mTempUVs[0].x = mOuterUV.xMin;
-        mTempUVs[1].x = mOuterUV.xMin + ((mInnerUV.xMin - mOuterUV.xMin) * numArray[0]);
+        mTempUVs[1].x = mOuterUV.xMin + ((mInnerUV.xMin - mOuterUV.xMin) * filled[0]);
         // Middle UVs always span the whole inner region, so its texture is fitted into the filled
         // width.
         mTempUVs[2].x = mInnerUV.xMax;
-        mTempUVs[3].x = mInnerUV.xMax + ((mOuterUV.xMax - mInnerUV.xMax) * numArray[2]);
+        mTempUVs[3].x = mInnerUV.xMax + ((mOuterUV.xMax - mInnerUV.xMax) * filled[2]);
         // Rows are never cut, so vertical positions and UVs use the full borders.
         mTempPos[0].y = drawingDimensions.y;
         mTempPos[1].y = mTempPos[0].y + border.y;
@@ -43,20 +43,20 @@ public class UISpritePlus : UISprite {
         // Unfilled columns add no quads. Each cell adds four vertices, UVs and colours in matching
         // order.
         for (int i = 0; i < 3; i++) {
-            if (numArray[i] > 0f) {
-                int num4 = i + 1;
+            if (filled[i] > 0f) {
+                int nextX = i + 1;
                 for (int j = 0; j < 3; j++) {
 					// The centre cell is skipped only when centerType is Invisible.
 					if (centerType != AdvancedType.Invisible || i != 1 || j != 1) {
-                        int num6 = j + 1;
+                        int nextY = j + 1;
                         verts.Add(new Vector3(mTempPos[i].x, mTempPos[j].y));
-                        verts.Add(new Vector3(mTempPos[i].x, mTempPos[num6].y));
-                        verts.Add(new Vector3(mTempPos[num4].x, mTempPos[num6].y));
-                        verts.Add(new Vector3(mTempPos[num4].x, mTempPos[j].y));
+                        verts.Add(new Vector3(mTempPos[i].x, mTempPos[nextY].y));
+                        verts.Add(new Vector3(mTempPos[nextX].x, mTempPos[nextY].y));
+                        verts.Add(new Vector3(mTempPos[nextX].x, mTempPos[j].y));
                         uvs.Add(new Vector2(mTempUVs[i].x, mTempUVs[j].y));
-                        uvs.Add(new Vector2(mTempUVs[i].x, mTempUVs[num6].y));
-                        uvs.Add(new Vector2(mTempUVs[num4].x, mTempUVs[num6].y));
-                        uvs.Add(new Vector2(mTempUVs[num4].x, mTempUVs[j].y));
+                        uvs.Add(new Vector2(mTempUVs[i].x, mTempUVs[nextY].y));
+                        uvs.Add(new Vector2(mTempUVs[nextX].x, mTempUVs[nextY].y));
+                        uvs.Add(new Vector2(mTempUVs[nextX].x, mTempUVs[j].y));
                         cols.Add(drawingColor);
                         cols.Add(drawingColor);
                         cols.Add(drawingColor);

@@ -32,22 +32,22 @@ public class UIWheel : MonoBehaviour
 	{
 		// Unsigned angle from screen up to the touch, made negative right of the pivot, giving
 		// -180..180 with counterclockwise positive.
-		float value = Vector2.Angle(Vector2.up, UICamera.currentTouch.pos - pivotPos);
+		float touchAngle = Vector2.Angle(Vector2.up, UICamera.currentTouch.pos - pivotPos);
 		
 		if (UICamera.currentTouch.pos.x > pivotPos.x) 
 		{
-			value = -value;
+			touchAngle = -touchAngle;
 		}
 
 		// The first drag sample only seeds prevAngle, so the wheel doesn't jump to the touch
 		// angle.
 		if (prevAngle == 0)
 		{
-			prevAngle = value;
+			prevAngle = touchAngle;
 		}
 
-		float angleDelta = value - prevAngle;
-		prevAngle = value;
+		float angleDelta = touchAngle - prevAngle;
+		prevAngle = touchAngle;
 		
 		// Unwraps across the ±180 seam: moving from 170 to -170 gives -340, corrected to +20.
 		if (angleDelta > 180)
