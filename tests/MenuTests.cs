@@ -5,11 +5,11 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 1-14 and 23-26: boot, saves, menus, garage, popup, loader, settings and the services.
+// Boot, saves, menus, garage, popup, loader, settings and the services.
 public class MenuTests
 {
 	[Fact]
-	public void Job01_Boot() {
+	public void Boot() {
 		Application.targetFrameRate = -1; Screen.sleepTimeout = 0; QualitySettings.vSyncCount = 3;
 		G.Boot();
 		Assert.Equal((1, 60, SleepTimeout.NeverSleep, 0), (Application.loadedLevel, Application.targetFrameRate, Screen.sleepTimeout, QualitySettings.vSyncCount));
@@ -25,7 +25,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job02_PlayerData() {
+	public void PlayerData() {
 		G.Boot();
 		G.P.playerSave.money = 1234;
 		G.P.playerSave.cam = "outer";
@@ -43,7 +43,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job03_FirstLanguage() {
+	public void FirstLanguage() {
 		try {
 			Environment.SetEnvironmentVariable("UNITY_LANGUAGE", "Turkish");
 			G.Boot();
@@ -60,7 +60,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job04_AutoQuality() {
+	public void AutoQuality() {
 		G.Boot();
 		var q = Singleton<MnQuality>.ins;
 		Assert.Equal(SystemInfo.processorCount, q.cpus);
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job05_MainMenuAndMap() {
+	public void MainMenuAndMap() {
 		G.Boot();
 		Assert.True(G.On("MainMenu") && !G.On("Map") && G.On("MapButton"));
 		G.Run("click Start", "frames 6");
@@ -100,7 +100,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job06_PickMission() {
+	public void PickMission() {
 		G.Boot();
 		G.P.levelSave.score = new[] { 0, 700 };
 		G.Run("click LevelSelect", "frames 6");
@@ -115,7 +115,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job07_GarageBrowse() {
+	public void GarageBrowse() {
 		G.Boot();
 		G.Run("click Garage", "frames 6");
 		Assert.Equal(("Sedan", 0.2f, "120 Km/h"), (G.Text("CarName"), G.C<UISprite>("SpeedBar").fillAmount, G.Text("Speed")));
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job08_GarageShop() {
+	public void GarageShop() {
 		G.Boot();
 		G.Run("click Garage", "frames 6", "click ColorShop", "click Blue");
 		Assert.Equal(Color.blue, G.C<MeshRenderer>("Body").material.color);
@@ -152,7 +152,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job09_FuelAndRepair() {
+	public void FuelAndRepair() {
 		G.Boot();
 		G.Run("click Garage", "frames 6");
 		var car = Singleton<MnAssets>.ins.currentCarSave;
@@ -169,7 +169,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_DriveChosenCar() {
+	public void DriveChosenCar() {
 		G.Boot();
 		G.P.playerSave.premium = 1;
 		G.Run("click Garage", "frames 6", "click NextCar", "click Select", "frames 6");
@@ -184,7 +184,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job11_Money() {
+	public void Money() {
 		G.Boot();
 		Assert.True(G.P.AddMoney(250, true));
 		Assert.Equal((5250, "5250", 5250), (G.Money, G.Text("Money"), new PlayerSave().Load().money));
@@ -193,7 +193,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job12_Popup() {
+	public void Popup() {
 		G.Boot();
 		int yes = 0, no = 0;
 		var accept = new List<EventDelegate>();
@@ -214,7 +214,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job13_Loader() {
+	public void Loader() {
 		G.Boot();
 		var loader = Singleton<MnLoader>.ins;
 		loader.loadAsync = false;
@@ -231,7 +231,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job14_Settings() {
+	public void Settings() {
 		G.Boot();
 		G.Run("click Settings");
 		Assert.True(G.On("SettingsWindow"));
@@ -255,7 +255,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job23_Purchases() {
+	public void Purchases() {
 		G.Boot();
 		G.Run("click StoreButton");
 		Assert.True(G.On("Store"));
@@ -270,7 +270,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job24_AdsAndFreeCoins() {
+	public void AdsAndFreeCoins() {
 		G.Boot();
 		Assert.Contains("Ad shown: splash", G.Run("frames 300"));
 		G.Run("click FreeButton");
@@ -290,7 +290,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job25_Facebook() {
+	public void Facebook() {
 		G.Boot();
 		G.Run("click FacebookConnect");
 		Assert.True(G.P.profile.fbLog);
@@ -306,7 +306,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job26_GameServicesAndPush() {
+	public void GameServicesAndPush() {
 		OneSignal.appId = null;
 		G.Boot();
 		G.Run("frames 60");

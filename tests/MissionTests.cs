@@ -5,13 +5,13 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 15-22 and 27-33: the mission scene and what runs in it.
+// The mission scene and what runs in it.
 public class MissionTests
 {
 	static void Control(string method, string value) => G.Run("call Controls.LayoutSetup " + method + " " + value);
 
 	[Fact]
-	public void Job15_ControlLayout() {
+	public void ControlLayout() {
 		G.Mission(1);
 		var input = Singleton<MnInput>.ins;
 		Assert.Equal(InputType.gyro, input.inputType);
@@ -26,7 +26,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job16_MissionStart() {
+	public void MissionStart() {
 		G.Boot();
 		G.Car(0).lastColor = 2;
 		G.Car(0).lastWheel = 2;
@@ -44,7 +44,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job17_Driving() {
+	public void Driving() {
 		G.Mission(1);
 		var input = Singleton<MnInput>.ins;
 		var car = G.Go("Sedan").transform;
@@ -74,7 +74,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job18_TrafficRulesAndGps() {
+	public void TrafficRulesAndGps() {
 		G.Mission(1);
 		var level = Singleton<MnLevel>.ins;
 		var gps = Singleton<MnGPS>.ins;
@@ -93,7 +93,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job19_MissionEnd() {
+	public void MissionEnd() {
 		G.Mission(1);
 		Singleton<MnLevel>.ins.penalty = 1;
 		Singleton<MnScorePanel>.ins.SetWinPanel();
@@ -113,7 +113,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job20_Pause() {
+	public void Pause() {
 		G.Mission(1);
 		G.Run("click PauseButton");
 		Assert.True(MnApplication.isGamePaused && G.On("Pause"));
@@ -128,7 +128,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job21_Audio() {
+	public void Audio() {
 		G.Boot();
 		var audio = Singleton<MnGeneralAudio>.ins;
 		var music = audio.musicSource.source;
@@ -150,7 +150,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job22_QualityObjectsAndDebug() {
+	public void QualityObjectsAndDebug() {
 		G.Boot();
 		Singleton<MnQuality>.ins.SetQualityLevelNow(1);
 		G.Run("click LevelSelect", "frames 6", "click Level1", "frames 6");
@@ -168,7 +168,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job27_Cameras() {
+	public void Cameras() {
 		G.Mission(1);
 		var car = G.Go("Sedan").transform;
 		var cam = Singleton<MnMainCam>.ins.transform;
@@ -198,7 +198,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job28_FloatingLabels() {
+	public void FloatingLabels() {
 		G.Mission(1);
 		var car = G.Go("TrafficCar");
 		var label = car.GetComponent<FloatingWorld>().floatingUI;
@@ -217,7 +217,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job29_Mirror() {
+	public void Mirror() {
 		MnAssets.mirrorSprite = null;
 		G.Mission(1);
 		G.Run("frames 1");
@@ -229,7 +229,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job30_Traffic() {
+	public void Traffic() {
 		G.Mission(1);
 		var car = G.Go("TrafficCar");
 		var optimizer = car.GetComponent<TrafficOptimizer>();
@@ -259,7 +259,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job31_DriverIK() {
+	public void DriverIK() {
 		G.Mission(1);
 		var ik = (IDictionary)typeof(Animator).GetField("ik", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(G.C<Animator>("Driver"));
 		Assert.Equal(G.Go("HandL").transform.position, ik[(AvatarIKGoal.LeftHand, 0)]);
@@ -268,7 +268,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job32_SceneryAndSmallUI() {
+	public void SceneryAndSmallUI() {
 		G.Mission(1);
 		var sprites = G.C<BillboardRandom>("Billboard").textures;
 		Assert.Contains(G.C<SpriteRenderer>("Billboard").sprite, sprites);
@@ -310,7 +310,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job33_SlicedFillSprite() {
+	public void SlicedFillSprite() {
 		G.Boot();
 		var bar = (UISpritePlus)Singleton<MnLoader>.ins.sprite;
 		bar.fillAmount = 0.5f;

@@ -6,11 +6,11 @@ using System.Runtime.Serialization;
 using UnityEngine;
 using Xunit;
 
-// Job 34 and the rules, branches and error paths the jobs rest on.
+// The shared helpers, and the rules, branches and error paths the game rests on.
 public class RuleTests
 {
 	[Fact]
-	public void Job34_SharedHelpers() {
+	public void SharedHelpers() {
 		int[] a = null;
 		ArrayEx.Set(ref a, 3, 7);
 		Assert.Equal(new[] { 0, 0, 0, 7 }, a);
@@ -27,10 +27,10 @@ public class RuleTests
 		Assert.Null(db1.GetByID(0, 4));
 		int got = 0;
 		Callback<int> listener = x => got = x;
-		Messenger<int>.AddListener("job34", listener);
-		Messenger<int>.Broadcast("job34", 5);
-		Messenger<int>.RemoveListener("job34", listener);
-		Messenger<int>.Broadcast("job34", 6);
+		Messenger<int>.AddListener("shared", listener);
+		Messenger<int>.Broadcast("shared", 5);
+		Messenger<int>.RemoveListener("shared", listener);
+		Messenger<int>.Broadcast("shared", 6);
 		Assert.Equal(5, got);
 		Assert.Equal(0.25f, MyMathf.Normalize(0.5f, 0, 1, 0, -1, 1, -0.5f));
 		Assert.Equal((0.5f, 20f, -10f), (MyMathf.Normalize(0, 1, 0, 40, 20), MyMathf.DeltaAngle(350, 10), MyMathf.ClampAngle(-30, -10, 10)));
