@@ -11,10 +11,10 @@ public static class ArrayEx {
 	public static T Get<T>(this T[] source, int index) where T : new()   
 	{
 		if(source==null){
-			return default(T) != null ? default(T) : Activator.CreateInstance<T>(); ;
+			return default(T) != null ? default(T) : Activator.CreateInstance<T>();
 		}
 		if(index>=source.Length){
-			return default(T) != null ? default(T) : Activator.CreateInstance<T>(); ;
+			return default(T) != null ? default(T) : Activator.CreateInstance<T>();
 		}
 		return source[index];
 	}

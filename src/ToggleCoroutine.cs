@@ -10,12 +10,12 @@ public class ToggleCoroutine : MonoBehaviour {
 	/// </summary>
 	void Awake () {
         gameObject.SetActive(startState);
-		Invoke("Invoke",toggleTime);
+		Invoke("ToggleNow",toggleTime);
 	}
 
-	void Invoke()
+	void ToggleNow()
 	{
 		gameObject.SetActive(!gameObject.activeSelf);		
-		Invoke("Invoke",toggleTime);
+		Invoke("ToggleNow",toggleTime);
 	}
 }
